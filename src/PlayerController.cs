@@ -298,7 +298,7 @@ public class PlayerController : Player {
 				AddToMoveVector(moveVector.normalized);
 			}
 
-			TargetForward = Mathf.Atan2 (dir.y, dir.x) / DegToRad; 
+			TargetForward = (Mathf.Atan2 (dir.y, dir.x) - Mathf.PI/2) / DegToRad;
 			IsShooting = true;
 		}
 		else
