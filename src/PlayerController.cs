@@ -95,10 +95,10 @@ public class PlayerController : Player {
 	private float strife;
 	private bool isStrife;
 	private float strifeChange;
-	public float enemyDecisitionTime;
+	public float enemyDecisionTime;
 	private float randomPointTime;
 	private const float DegToRad = Mathf.PI / 180;
-	private float desicionTime;
+	private float decisionTime;
 	public Vector3 randomPoint;
 
 	private float minDecisionTime;
@@ -171,15 +171,15 @@ public class PlayerController : Player {
 	{
 		// Re-evaluates only when the decision timer runs out; while a target is held the next wait
 		// is one second longer.
-		if((enemyDecisitionTime -= Time.deltaTime) <= 0)
+		if((enemyDecisionTime -= Time.deltaTime) <= 0)
 		{
 			if(target == null && staticTarget == null)
 			{
-				enemyDecisitionTime = Random.Range(minDecisionTime, maxDecisionTime);
+				enemyDecisionTime = Random.Range(minDecisionTime, maxDecisionTime);
 			}
 			else 
 			{
-				enemyDecisitionTime = Random.Range(minDecisionTime + 1, maxDecisionTime + 1);
+				enemyDecisionTime = Random.Range(minDecisionTime + 1, maxDecisionTime + 1);
 			}
 		}
 		else

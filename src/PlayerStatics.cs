@@ -25,12 +25,12 @@ public class PlayerStatics{
 	private float upMoveSpeedValue = 0.05f;
 	private float upBulletSpeedValue = 0.03f;
 	private float upFireTimeValue = 0.05f;
-	private float upDamagaValue = 0.075f;
+	private float upDamageValue = 0.075f;
 
 	public PlayerStatics()
 	{
 		ResetPlayerStats(false);
-		ChanegGunType (GunTypes.gun1);
+		ChangeGunType (GunTypes.gun1);
 	}
 
 	public void ResetPlayerStats (bool isAI)
@@ -50,7 +50,7 @@ public class PlayerStatics{
 	/// Switching guns sets the magazine size and refills ammo to full; an unlisted gun type keeps
 	/// the previous bullet and magazine size.
 	/// </summary>
-	public void ChanegGunType(GunTypes newGunType)
+	public void ChangeGunType(GunTypes newGunType)
 	{
 		gunType = newGunType;
 		switch(newGunType)

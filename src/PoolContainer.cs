@@ -10,13 +10,13 @@ public class PoolContainer {
 	private int poolSize;
 	private int currentCount;
 
-	private int initalizedCount;
+	private int initializedCount;
 	
 	private static Vector3 HidePosition = new Vector3(-100, -100, 0);
 
 	private int lastUsed;
 
-	public PoolContainer(GameObject _prefab, int _poolSize, int _initalizationCount = 0)
+	public PoolContainer(GameObject _prefab, int _poolSize, int _initializationCount = 0)
 	{
 		// Moves the template itself off-screen, so every clone starts hidden.
 		_prefab.transform.position = HidePosition;
@@ -25,14 +25,14 @@ public class PoolContainer {
 
 		prefab = _prefab;
 
-		initalizedCount = _initalizationCount;
+		initializedCount = _initializationCount;
 
 		currentCount = 0;
 		poolSize = _poolSize;
 
 		pool = new GameObject[poolSize];
 
-		for (int i = 0; i < initalizedCount; ++i)
+		for (int i = 0; i < initializedCount; ++i)
 		{
 			pool[i] = GameObject.Instantiate(prefab) as GameObject;
 		}
@@ -52,11 +52,11 @@ public class PoolContainer {
 	{
 		// Creates one new object once all existing ones are in use; the array doubles before it
 		// would fill.
-		if (currentCount >= initalizedCount)
+		if (currentCount >= initializedCount)
 		{
-			initalizedCount++;
+			initializedCount++;
 			
-			if (initalizedCount >= poolSize)
+			if (initializedCount >= poolSize)
 			{
 				GameObject[] newPool = new GameObject[poolSize * 2];
 				

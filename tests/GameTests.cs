@@ -58,7 +58,7 @@ public class GameTests
 	{
 		PlayerStatics stats = new PlayerStatics();
 		stats.bulletCount = 0;
-		stats.ChanegGunType(gun);
+		stats.ChangeGunType(gun);
 		Assert.Equal(gun, stats.gunType);
 		Assert.Equal(fireTime, stats.bulletObj.fireTime);
 		Assert.Equal(magazine, stats.maxBulletCount);

@@ -46,7 +46,7 @@ public class PlayerControllerTests
 		ai.Position = new Vector2(10, 10);
 		other.Position = new Vector2(15, 10);
 		nearest.Position = new Vector2(10, 15);
-		ai.enemyDecisitionTime = 0;
+		ai.enemyDecisionTime = 0;
 		Frames(1, 0.01f);
 		Assert.Null(ai.target);
 	}
@@ -133,12 +133,12 @@ public class PlayerControllerTests
 		ai.leaveFollowing = 100;
 		PlayerController rival = Spawn(10 + (float)System.Math.Sqrt(reach - 0.1), 10);
 		Frames(1, 0.001f);
-		Assert.InRange(ai.enemyDecisitionTime, minDecisionTime, maxDecisionTime);
+		Assert.InRange(ai.enemyDecisionTime, minDecisionTime, maxDecisionTime);
 		Assert.Same(rival, ai.target);
 
 		ai.Position = new Vector2(10, 10);
 		rival.Position = new Vector2(10 + (float)System.Math.Sqrt(reach + 0.1), 10);
-		ai.enemyDecisitionTime = 0;
+		ai.enemyDecisionTime = 0;
 		Frames(1, 0.001f);
 		Assert.Null(ai.target);
 	}
