@@ -92,9 +92,9 @@ public class PlayerController : Player {
 
 	private float distanceFromPlayer;
 	private float distanceFromPlayerChange;
-	private float strife;
-	private bool isStrife;
-	private float strifeChange;
+	private float strafe;
+	private bool isStrafe;
+	private float strafeChange;
 	public float enemyDecisionTime;
 	private float randomPointTime;
 	private const float DegToRad = Mathf.PI / 180;
@@ -223,14 +223,14 @@ public class PlayerController : Player {
 				distanceFromPlayer = Random.Range(2f,3.5f);
 				distanceFromPlayerChange = Random.Range(3f, 5f);
 			}
-			remainingTime = (strifeChange -= Time.deltaTime);
+			remainingTime = (strafeChange -= Time.deltaTime);
 			if(remainingTime <= 0)
 			{
-				// isStrife is set here, but the strafe offset below always applies, scaled by
-				// strife.
-				isStrife = Random.Range(0f,1f) > 0.9f;
-				strife = Random.Range(-2f,2f);
-				strifeChange = Random.Range (0.5f, 3f);
+				// isStrafe is set here, but the strafe offset below always applies, scaled by
+				// strafe.
+				isStrafe = Random.Range(0f,1f) > 0.9f;
+				strafe = Random.Range(-2f,2f);
+				strafeChange = Random.Range (0.5f, 3f);
 			}
 
 			// takes distance from target (real time)
@@ -247,7 +247,7 @@ public class PlayerController : Player {
 			Vector2 moveVector = Vector2.zero;
 			// Perpendicular to dir and scaled by its length, so strafing grows stronger the
 			// farther the target is.
-			Vector2 strifeVector = new Vector2(-dir.y, dir.x);
+			Vector2 strafeVector = new Vector2(-dir.y, dir.x);
 
 			// The 0.5 dead band around the preferred gap stops back-and-forth jitter.
 			if(distance > distanceFromPlayer + 0.5f)
@@ -258,7 +258,7 @@ public class PlayerController : Player {
 			{
 				moveVector -= dir.normalized;
 			}
-			moveVector += strifeVector * strife;
+			moveVector += strafeVector * strafe;
 			if(moveVector.sqrMagnitude > 0.0f)
 			{
 				AddToMoveVector(moveVector.normalized);
