@@ -217,14 +217,12 @@ public class PlayerController : Player {
 		if (target != null)
 		{
 			// The preferred gap to the target is re-rolled every 3 to 5 s to vary the spacing.
-			float remainingTime = (distanceFromPlayerChange -= Time.deltaTime);
-			if(remainingTime <= 0)
+			if((distanceFromPlayerChange -= Time.deltaTime) <= 0)
 			{
 				distanceFromPlayer = Random.Range(2f,3.5f);
 				distanceFromPlayerChange = Random.Range(3f, 5f);
 			}
-			remainingTime = (strafeChange -= Time.deltaTime);
-			if(remainingTime <= 0)
+			if((strafeChange -= Time.deltaTime) <= 0)
 			{
 				// isStrafe is set here, but the strafe offset below always applies, scaled by
 				// strafe.
@@ -271,8 +269,7 @@ public class PlayerController : Player {
 		}
 		else if(staticTarget != null)
 		{
-			float remainingTime = (distanceFromPlayerChange -= Time.deltaTime);
-			if(remainingTime <= 0)
+			if((distanceFromPlayerChange -= Time.deltaTime) <= 0)
 			{
 				distanceFromPlayer = Random.Range(1.5f,3f);
 				distanceFromPlayerChange = Random.Range(3f, 5f);
@@ -303,8 +300,7 @@ public class PlayerController : Player {
 		}
 		else
 		{
-			float remainingTime = (randomPointTime -= Time.deltaTime);
-			if(remainingTime <= 0)
+			if((randomPointTime -= Time.deltaTime) <= 0)
 			{
 				IsShooting = false;
 				randomPointTime = Random.Range(3f,5f);
